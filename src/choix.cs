@@ -31,7 +31,7 @@ public class choix : MonoBehaviour
     /// drop2 and drop4 are the containers shown and hidden around the drop and drop3 dropdowns.
     /// </summary>
     public GameObject drop2, drop4, validation, fin;
-    private int index, nbr;
+    private int nbr;
     [SerializeField] private int nbr2;
     private int i;
     [SerializeField] private float chance;
@@ -79,9 +79,8 @@ public class choix : MonoBehaviour
     /// Called once per profile dropdown. nbr counts the answers, so the first index goes to sex,
     /// the second to diploma, the third to town size. Any call after the third is ignored.
     /// </summary>
-    public void choi(int Index)
+    public void choi(int index)
     {
-        index = Index;
         nbr++;
         // Picking the prompt entry at index 0 still counts as an answer and is stored as 0.
         if (nbr == 1)
@@ -104,9 +103,8 @@ public class choix : MonoBehaviour
     /// Applies the outcome of the current event (nbr2) for the chosen option. Option 1 and 2 each
     /// get a coin flip a in 0..1, and index 0 changes nothing.
     /// </summary>
-    public void choi2(int Index)
+    public void choi2(int index)
     {
-        index = Index;
         drop4.SetActive(false);
         // Random.Range with ints excludes the upper bound, so this gives 0 or 1.
         int a = UnityEngine.Random.Range(0, 2);
