@@ -33,7 +33,7 @@ public class choix : MonoBehaviour
     public GameObject drop2, drop4, validation, fin;
     private int nbr;
     [SerializeField] private int nbr2;
-    private int i;
+    private int jour;
     [SerializeField] private float chance;
     private float chance2;
     private void Start()
@@ -71,7 +71,7 @@ public class choix : MonoBehaviour
     /// </summary>
     public void suites()
     {
-        i++;
+        jour++;
         validation.SetActive(false);
         random2();
     }
@@ -470,14 +470,14 @@ public class choix : MonoBehaviour
         random2();
     }
     /// <summary>
-    /// Runs one day while i is under 10. After that it makes the final draw instead of picking an
+    /// Runs one day while jour is under 10. After that it makes the final draw instead of picking an
     /// event.
     /// </summary>
     public void random2()
     {
         drop3.ClearOptions();
         texte.text = "";
-        if (i < 10)
+        if (jour < 10)
         {
             // Values 3 and 4 both go to autre, so general events come up half the time, sex events
             // a quarter and diploma events a quarter.
