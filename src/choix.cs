@@ -35,7 +35,7 @@ public class choix : MonoBehaviour
     [SerializeField] private int nbr2;
     private int jour;
     [SerializeField] private float chance;
-    private float chance2;
+    private float chanceAffichee;
     private void Start()
     {
         crealist(sexe);
@@ -54,10 +54,10 @@ public class choix : MonoBehaviour
         {
             chance = 100;
         }
-        if (chance != chance2)
+        if (chance != chanceAffichee)
         {
-            chance2 = chance;
-            cha.text = chance2.ToString();
+            chanceAffichee = chance;
+            cha.text = chanceAffichee.ToString();
         }
     }
     public void quitter()
